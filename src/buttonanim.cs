@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class buttonanim : MonoBehaviour {
+
+void OnEnable(){
+
+}
+
+
+public void Clicked(){
+
+// Set first: the Invoke below uses scaled time and would stall at zero.
+Time.timeScale=1;
+
+SoundController.CarSoundOnOff(true);
+
+GManager.instance.gameStart=false;
+
+Invoke("dd",1);
+
+
+}
+
+void dd(){
+
+
+gameObject.SetActive(false);
+
+}
+
+}

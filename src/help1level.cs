@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class help1level : MonoBehaviour {
+
+	void Start () {
+	
+	}
+}
