@@ -8,6 +8,7 @@ public class GoogleNative : MonoBehaviour {
 
     public string           MY_BANNERS_AD_UNIT_ID		    = string.Empty;
     public string           MY_INTERSTISIALS_AD_UNIT_ID     = string.Empty;
+    public string           registerUrl                     = "http://www.evvario.com/register.php";
 
     string rateText = "If you enjoy playing Super Truck Driver, please take a moment to rate it. Thanks for your support!";
     string rateUrl = "market://details?id=com.evvario.supertruckdriver";
@@ -31,6 +32,7 @@ public class GoogleNative : MonoBehaviour {
         // differs, or passed to Init if the controller still reports not inited.
         SA_Singleton<AndroidAdMobController>.instance.Init(MY_BANNERS_AD_UNIT_ID);
         SA_Singleton<AndroidAdMobController>.instance.AddKeyword("game");
+        banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(MY_BANNERS_AD_UNIT_ID);
 
         if (SA_Singleton<AndroidAdMobController>.instance.IsInited)
         {
@@ -95,7 +97,7 @@ public class GoogleNative : MonoBehaviour {
            
 	void OnRegstred() {
         // Sends the registration ID with the app name and sender ID as form fields.
-        string response = Web.GetPost("http://www.evvario.com/register.php",
+        string response = Web.GetPost(registerUrl,
                             new string[] { "regId" , SA_Singleton<GoogleCloudMessageService>.instance.registrationId,
                             "AppName", "SuperTruckDriver", "SenderId" , "YOUR_SENDER_ID"});
 

@@ -22,6 +22,7 @@ public class LoadXML : MonoBehaviour {
     public GameObject buttonGO;
     public Text headerButton;
     public string thisGameName;
+    public string listUrl = "http://www.evvario.com/links/moregames.xml";
     int whichGame;
 
     public List<moreGamesLnks> RecomendedGames;
@@ -42,7 +43,7 @@ public class LoadXML : MonoBehaviour {
 	/// </summary>
 	IEnumerator Start () {
         //Load the xml with url through WWW()
-        string url = "http://www.evvario.com/links/moregames.xml";
+        string url = listUrl;
 
         WWW www = new WWW(url);
         yield return www;
