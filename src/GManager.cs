@@ -188,6 +188,7 @@ public class GManager : MonoBehaviour
 
         karanlik.SetActive(false);
         levelFailed = levelCompleted = false;
+        CancelInvoke("decreaseTimeRemaining");
         InvokeRepeating("decreaseTimeRemaining", 1.0f, 1.0f);
         gameStart = true;
         truck.GetComponent<CarDamage>().repair = true;

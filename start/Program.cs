@@ -100,6 +100,7 @@ static class Program
 				Find(word[1]).SendMessage(word[2], word.Length > 3 ? string.Join(" ", word.Skip(3)) : null);
 				break;
 			case "show":
+				Console.WriteLine("screen:");
 				foreach (var go in Engine.Objects.Where(Visible))
 				{
 					var text = go.GetComponent<Text>();

@@ -95,7 +95,7 @@ static class Scenes
 		exhaust.exhost2 = Go("exhaust2", truck.transform);
 		exhaust.exhost2.AddComponent<ParticleSystem>();
 		var path = truck.AddComponent<FollowPath>();
-		path.wayPoint = Enumerable.Range(1, 24).Select(i => Go("wp" + i, null, true, new Vector3(0, 0, 40 * i)).transform).ToArray();
+		path.wayPoint = Enumerable.Range(1, 24).Select(i => Go("wp" + i, null, true, new Vector3(i % 2 == 0 ? 30 : -30, 0, 40 * i)).transform).ToArray();
 		path.wpgo = Marker("marker");
 		path.wpParkgo = Marker("parking");
 		path.yongo = Go("arrow", truck.transform, true, new Vector3(0, 3, 0));
@@ -197,7 +197,7 @@ static class Scenes
 		for (int i = 0; i < 2; i++)
 		{
 			var box = Go("box", cargo.transform, true, new Vector3(0, i, 0));
-			box.AddComponent<Rigidbody>();
+			box.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			box.AddComponent<Collider>();
 			box.AddComponent<AudioSource>().clip = Clip("cargo fell");
 			box.AddComponent<CargoCheck>();

@@ -32,5 +32,8 @@ static class Play
 	/// <summary>The part of the output after the last line that starts with marker.</summary>
 	public static string After(string output, string marker) => output.Substring(output.LastIndexOf(marker, StringComparison.Ordinal));
 
+	/// <summary>The output after each show, up to the next one.</summary>
+	public static string[] Shows(string output) => output.Split("screen:\n")[1..];
+
 	public static int Count(string output, string pattern) => Regex.Matches(output, pattern).Count;
 }
