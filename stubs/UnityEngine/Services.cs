@@ -97,35 +97,27 @@ namespace UnityEngine
         internal override bool done => progress >= 1;
     }
 
-    /// <summary>A real HTTP GET; a coroutine that yields it waits for the answer.</summary>
-    public sealed class WWW : YieldInstruction
+    /// <summary>A real HTTP GET, answered before the constructor returns; a coroutine that yields it goes on the next frame.</summary>
+    public sealed class WWW
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-        readonly System.Threading.Tasks.Task<byte[]> get;
+        public readonly string error;
+        public readonly byte[] bytes = new byte[0];
 
-        public WWW(string url) { get = http.GetByteArrayAsync(url); }
-
-        internal override bool done => error != null || get.IsCompletedSuccessfully;
-
-        public string error
+        public WWW(string url)
         {
-            get
-            {
-                try { get.Wait(); return null; }
-                catch (AggregateException e) { return e.InnerException.Message; }
-            }
+            try { bytes = http.GetByteArrayAsync(url).Result; }
+            catch (AggregateException e) { error = e.InnerException.Message; }
         }
 
-        public byte[] bytes => error == null ? get.Result : new byte[0];
         public string data => Encoding.UTF8.GetString(bytes);
 
         /// <summary>The texture takes the PNG's size; what is no PNG gives Unity's 8 by 8 question-mark image.</summary>
         public void LoadImageIntoTexture(Texture2D texture)
         {
-            byte[] b = bytes;
-            bool png = b.Length > 24 && Encoding.ASCII.GetString(b, 1, 3) == "PNG";
-            texture.width = png ? BinaryPrimitives.ReadInt32BigEndian(b.AsSpan(16)) : 8;
-            texture.height = png ? BinaryPrimitives.ReadInt32BigEndian(b.AsSpan(20)) : 8;
+            bool png = bytes.Length > 24 && Encoding.ASCII.GetString(bytes, 1, 3) == "PNG";
+            texture.width = png ? BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)) : 8;
+            texture.height = png ? BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)) : 8;
         }
     }
 
