@@ -24,7 +24,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
     public static class Physics
@@ -51,7 +50,7 @@ namespace UnityEngine
                 }
                 if (near <= far)
                 {
-                    hit = new RaycastHit { collider = c, distance = near };
+                    hit = new RaycastHit { collider = c };
                     maxDistance = near;
                 }
             }
