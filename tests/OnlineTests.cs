@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -22,7 +21,7 @@ public class OnlineTests
 	[Fact]
 	public void EachClosedResultWindowPicksAGameAnew()
 	{
-		string output = Play.Run(Play.Level(1).Concat(new[] { "key F6", "click Replay", "wait 2", "key F6", "click Levels", "wait 0.1" }).ToArray());
+		string output = Play.Run(Play.Level(1, "key F6", "click Replay", "wait 2", "key F6", "click Levels", "wait 0.1"));
 		Assert.Equal(4, Play.Count(output, "server: GET /links/[123].png"));
 	}
 

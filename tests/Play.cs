@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -26,8 +27,8 @@ static class Play
 		return output;
 	}
 
-	/// <summary>The commands that open the game scene and start level n, as a click on its button would.</summary>
-	public static string[] Level(int n) => new[] { "click Play", "wait 1", "send GManager LevelClicked " + n, "wait 0.1" };
+	/// <summary>The commands that open the game scene and start level n, as a click on its button would, then the given ones.</summary>
+	public static string[] Level(int n, params string[] then) => new[] { "click Play", "wait 1", "send GManager LevelClicked " + n, "wait 0.1" }.Concat(then).ToArray();
 
 	/// <summary>The part of the output after the last line that starts with marker.</summary>
 	public static string After(string output, string marker) => output.Substring(output.LastIndexOf(marker, StringComparison.Ordinal));

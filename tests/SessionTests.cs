@@ -1,12 +1,9 @@
 using System.IO;
-using System.Linq;
 using Xunit;
 
 /// <summary>The menu, loading, level select and the level session, played through the start.</summary>
 public class SessionTests
 {
-	static string[] InLevel(int n, params string[] commands) => Play.Level(n).Concat(commands).ToArray();
-
 	[Fact]
 	public void MenuButtonsSlideInAndOutAndTheShowcaseTruckTurns()
 	{
@@ -39,7 +36,7 @@ public class SessionTests
 	[Fact]
 	public void LevelStartPlacesCargoAndReleasesTruckAndCargo()
 	{
-		string output = Play.Run(InLevel(1, "wait 0.8", "inspect cargo1(Clone)", "wait 0.2", "inspect cargo1(Clone)", "inspect box", "inspect truck",
+		string output = Play.Run(Play.Level(1, "wait 0.8", "inspect cargo1(Clone)", "wait 0.2", "inspect cargo1(Clone)", "inspect box", "inspect truck",
 			"wait 0.5", "inspect box", "inspect truck", "inspect marker(Clone)", "inspect audioBgmusic"));
 		Assert.Equal(1, Play.Count(output, @"cargo1\(Clone\) \(active\)\n  Transform.localPosition = \(0, 2, -6\)"));
 		string spawned = Play.After(output, "cargo1(Clone) ("), released = Play.After(output, "cargo1(Clone)/box");
@@ -53,7 +50,7 @@ public class SessionTests
 	[Fact]
 	public void CountdownShowsMinutesAndSecondsTurnsRedUnderAMinuteAndFailsAtZero()
 	{
-		string output = Play.Run(InLevel(1, "wait 24.9", "show", "wait 5", "show", "wait 2", "show", "wait 59", "show"));
+		string output = Play.Run(Play.Level(1, "wait 24.9", "show", "wait 5", "show", "wait 2", "show", "wait 59", "show"));
 		Assert.Contains("text: 1:05 (white)", output);
 		Assert.Contains("text: 1:00 (white)", output);
 		Assert.Contains("text: 0:58 (red)", output);
@@ -63,7 +60,7 @@ public class SessionTests
 	[Fact]
 	public void MarkersAddAMinuteAndTurnTheArrowUntilTheParkingMarkerCompletesTheLevel()
 	{
-		string output = Play.Run(InLevel(1, "wait 2", "trigger WayPoint", "inspect audioBgmusic", "wait 0.98", "show", "inspect arrow",
+		string output = Play.Run(Play.Level(1, "wait 2", "trigger WayPoint", "inspect audioBgmusic", "wait 0.98", "show", "inspect arrow",
 			"trigger WayPoint", "inspect parking(Clone)", "trigger WayPoint", "show", "inspect GManager"));
 		Assert.Contains("AudioSource.isPlaying = True", Play.After(output, "GManager/audioBgmusic").Split("BgMusic")[0]);
 		Assert.Contains("text: 2:27 (white)", output);
@@ -90,7 +87,7 @@ public class SessionTests
 	[Fact]
 	public void TheLastLevelShowsTheCongratulationsAndNoNext()
 	{
-		string output = Play.Run(InLevel(8, "wait 2", "key F5", "show"));
+		string output = Play.Run(Play.Level(8, "wait 2", "key F5", "show"));
 		Assert.Contains("text: !!! Congratulations !!!  /  You Successfully Finished Game. Thank you for play. (green)\nbutton: Replay", output);
 		Assert.DoesNotContain("button: Next", output);
 	}
@@ -98,7 +95,7 @@ public class SessionTests
 	[Fact]
 	public void HitsDamageTheTruckUntilItFailsWithTheHudCappedAtAHundred()
 	{
-		string[] shows = Play.Shows(Play.Run(InLevel(1, "wait 2", "hit truck wall 20.4", "show", "hit truck wall 30.6", "show", "hit truck wall 50", "show")));
+		string[] shows = Play.Shows(Play.Run(Play.Level(1, "wait 2", "hit truck wall 20.4", "show", "hit truck wall 30.6", "show", "hit truck wall 50", "show")));
 		Assert.Contains("text: %20 (white)", shows[0]);
 		Assert.Contains("text: %51 (red)", shows[1]);
 		Assert.Contains("text: !!! Level Failed !!!  /  Truck Damaged. (red)", shows[2]);
@@ -108,7 +105,7 @@ public class SessionTests
 	[Fact]
 	public void CargoHittingTheGroundFailsOncePerRelease()
 	{
-		string[] shows = Play.Shows(Play.Run(InLevel(1, "wait 2", "hit box zemin 2", "show", "hit box zemin 5", "show", "click Replay", "hit box zemin 5", "show",
+		string[] shows = Play.Shows(Play.Run(Play.Level(1, "wait 2", "hit box zemin 2", "show", "hit box zemin 5", "show", "click Replay", "hit box zemin 5", "show",
 			"wait 2", "hit box zemin 5", "show")));
 		Assert.DoesNotContain("Failed", shows[0]);
 		Assert.Contains("text: !!! Level Failed !!!  /  Cargo fell down from the chassis. Try Again. (red)", shows[1]);
@@ -119,7 +116,7 @@ public class SessionTests
 	[Fact]
 	public void PauseFreezesAndMutesAndItsButtonsWork()
 	{
-		string output = Play.Run(InLevel(1, "wait 2", "click Pause", "wait 5", "show", "inspect audioBgmusic", "inspect truck", "click Resume", "wait 1", "show",
+		string output = Play.Run(Play.Level(1, "wait 2", "click Pause", "wait 5", "show", "inspect audioBgmusic", "inspect truck", "click Resume", "wait 1", "show",
 			"click Pause", "click Restart", "wait 10", "show", "click Pause", "click Levels", "show", "click 1", "wait 3", "click Pause", "click Menu", "wait 0.1"));
 		string[] shows = Play.Shows(output);
 		Assert.Contains("button: Resume", shows[0]);
@@ -137,7 +134,7 @@ public class SessionTests
 	public void KeysCompleteAndFailTheRunningLevelAndEraseProgress()
 	{
 		string folder = Play.NewFolder();
-		string[] shows = Play.Shows(Play.RunIn(folder, null, InLevel(1, "key F6", "show", "click Replay", "key F5", "show", "key F10")));
+		string[] shows = Play.Shows(Play.RunIn(folder, null, Play.Level(1, "key F6", "show", "click Replay", "key F5", "show", "key F10")));
 		Assert.Contains("text: Level: 1 (white)\nbutton: Replay", shows[0]);
 		Assert.Contains("text: !!! Level 1 Completed !!! (green)", shows[1]);
 		Assert.Contains("log: Silindi.", shows[1]);

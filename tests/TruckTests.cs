@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>The truck and the cab, played through the start.</summary>
 public class TruckTests
 {
-	static string Driving(params string[] commands) => Play.Run(Play.Level(1).Concat(new[] { "inspect truck", "wait 4" }).Concat(commands).ToArray());
+	static string Driving(params string[] commands) => Play.Run(Play.Level(1, new[] { "inspect truck", "wait 4" }.Concat(commands).ToArray()));
 
 	[Fact]
 	public void TiltSteersAndPedalsGiveThrottleAndBrakeOnceTheDriverSits()
