@@ -42,13 +42,13 @@ static class Program
 				for (int i = (int)Math.Round(Number(word[1]) / Engine.frame); i > 0 && !Engine.quit; i--) Engine.Frame();
 				break;
 			case "click":
-				var button = OnScreen<Button>(rest);
+				var button = OnScreen(rest);
 				if (button && button.interactable) button.onClick.Invoke();
 				else Console.WriteLine("click: " + rest + (button ? " is locked" : " is not on screen"));
 				break;
 			case "press":
 			case "release":
-				if (OnScreen<Button>(rest) && Scenes.pedals.TryGetValue(rest, out var pedal)) (word[0] == "press" ? pedal.press : pedal.release)();
+				if (OnScreen(rest) && Scenes.pedals.TryGetValue(rest, out var pedal)) (word[0] == "press" ? pedal.press : pedal.release)();
 				else Console.WriteLine(word[0] + ": " + rest + " is not on screen");
 				break;
 			case "key":
@@ -64,7 +64,7 @@ static class Program
 				break;
 			case "trigger":
 				var truck = Find("truck");
-				var marker = Engine.Objects.FirstOrDefault(g => g.tag == word[1] && g.activeInHierarchy);
+				var marker = GameObject.FindGameObjectsWithTag(word[1]).FirstOrDefault();
 				if (marker == null) Console.WriteLine("trigger: nothing tagged " + word[1]);
 				else
 				{
@@ -133,8 +133,8 @@ static class Program
 		return true;
 	}
 
-	static T OnScreen<T>(string name) where T : Component =>
-		Engine.Objects.Where(g => g.name == name && Visible(g)).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c);
+	static Button OnScreen(string name) =>
+		Engine.Objects.Where(g => g.name == name && Visible(g)).Select(g => g.GetComponent<Button>()).FirstOrDefault(c => c);
 
 	static void Inspect(GameObject go)
 	{

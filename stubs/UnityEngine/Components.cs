@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c);
+        public static Camera main => Engine.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         /// <summary>Screen point (x, y) looks at world point (x, y): the ray starts at the camera's depth and runs along +z.</summary>
         public Ray ScreenPointToRay(Vector3 point) => new Ray(new Vector3(point.x, point.y, transform.position.z), new Vector3(0, 0, 1));
@@ -32,7 +32,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             hit = default;
-            foreach (var c in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled))
+            foreach (var c in Engine.Live<Collider>())
             {
                 Vector3 low = c.transform.position + c.center - c.size * 0.5f, high = low + c.size;
                 float near = 0, far = maxDistance;

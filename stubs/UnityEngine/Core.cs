@@ -251,10 +251,10 @@ namespace UnityEngine
                 else load.progress += 0.25f;
             }
             Time.deltaTime = frame;
-            foreach (var b in Running()) if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
-            if (Time.timeScale > 0) foreach (var b in Running()) if (Runs(b)) Send(b, "FixedUpdate");
+            foreach (var b in Live<Behaviour>()) if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
+            if (Time.timeScale > 0) foreach (var b in Live<Behaviour>()) if (Runs(b)) Send(b, "FixedUpdate");
             Time.deltaTime = frame * Time.timeScale;
-            foreach (var b in Running()) if (Runs(b)) Send(b, "Update");
+            foreach (var b in Live<Behaviour>()) if (Runs(b)) Send(b, "Update");
             foreach (var r in routines.ToList())
             {
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
@@ -265,7 +265,7 @@ namespace UnityEngine
                 if (call.every > 0) call.at += call.every; else calls.Remove(call);
                 if (call.owner) Send(call.owner, call.method); else calls.Remove(call);
             }
-            foreach (var b in Running()) if (Runs(b)) Send(b, "LateUpdate");
+            foreach (var b in Live<Behaviour>()) if (Runs(b)) Send(b, "LateUpdate");
             foreach (var d in doomed.Where(d => d.at <= time + 1e-6).ToList())
             {
                 doomed.Remove(d);
@@ -287,7 +287,9 @@ namespace UnityEngine
             }
         }
 
-        static List<Behaviour> Running() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Behaviour>().ToList();
+        /// <summary>The enabled components of type T on active objects of the scene.</summary>
+        internal static List<T> Live<T>() where T : Behaviour =>
+            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).Where(b => b.enabled).ToList();
 
         static bool Runs(Behaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
