@@ -98,13 +98,12 @@ public class LoadXML : MonoBehaviour {
 
 
     public void FindRandomGame() {        
-        if (RecomendedGames == null || RecomendedGames.Count == 0)
+        if (RecomendedGames == null || RecomendedGames.Count == 0 || !RecomendedGames.Exists(g => g.gameTitle != thisGameName))
         {
             return;
         }
         whichGame = UnityEngine.Random.Range(0, RecomendedGames.Count);                
-        // Rerolls until the title differs from this game, so the list must hold at least one other
-        // title or this never ends.
+        // Rerolls until the title differs from this game; a list with no other title returned above.
         while (thisGameName == RecomendedGames[whichGame].gameTitle)
         {
             whichGame = UnityEngine.Random.Range(0, RecomendedGames.Count);

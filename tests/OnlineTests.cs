@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>More games, ads, push messages and the rate dialog, with the stand-in web server the start runs.</summary>
@@ -25,15 +27,24 @@ public class OnlineTests
 		Assert.Equal(4, Play.Count(output, "server: GET /links/[123].png"));
 	}
 
-	[Fact]
-	public void AnUnreachableListLeavesTheButtonAsItWas()
+	[Theory]
+	[InlineData(null)]
+	[InlineData("<moregames><link><title>Cargo Truck</title><image>x</image><urllink>y</urllink></link></moregames>")]
+	public void AnUnreachableListOrOneWithOnlyThisGameLeavesTheButtonAsItWas(string list)
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
-		string nowhere = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+		string server = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
 		probe.Stop();
-		string output = Play.RunIn(Play.NewFolder(), nowhere, "wait 0.1", "show");
-		Assert.Contains("log: ERROR: Connection refused", output);
+		if (list != null)
+		{
+			var listener = new HttpListener();
+			listener.Prefixes.Add(server);
+			listener.Start();
+			Task.Run(() => { while (true) { var answer = listener.GetContext().Response; answer.OutputStream.Write(Encoding.UTF8.GetBytes(list)); answer.Close(); } });
+		}
+		string output = Play.RunIn(Play.NewFolder(), server, "wait 0.1", "show");
+		Assert.Contains(list == null ? "log: ERROR: Connection refused" : "log: Loaded following XML " + list, output);
 		Assert.Contains("button: MoreGames (locked)\ntext: More Games (white)", output);
 	}
 

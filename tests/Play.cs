@@ -4,7 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
 
-/// <summary>Runs the start on a list of command lines, in a fresh folder (so with no saved progress) unless one is given.</summary>
+/// <summary>Runs the start on a list of command lines, in a fresh folder (so with no saved progress) unless one is given; a run still going after a minute is killed.</summary>
 static class Play
 {
 	public static string NewFolder() => Directory.CreateTempSubdirectory("truck").FullName;
@@ -22,9 +22,9 @@ static class Play
 		using var process = Process.Start(start);
 		foreach (var command in commands) process.StandardInput.WriteLine(command);
 		process.StandardInput.Close();
-		string output = process.StandardOutput.ReadToEnd();
-		process.WaitForExit();
-		return output;
+		var output = process.StandardOutput.ReadToEndAsync();
+		if (!process.WaitForExit(60000)) process.Kill();
+		return output.Result;
 	}
 
 	/// <summary>The commands that open the game scene and start level n, as a click on its button would, then the given ones.</summary>
