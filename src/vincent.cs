@@ -22,7 +22,7 @@ public class vincent : MonoBehaviour {
         driverGO.SetActive(false);
         // The truck stays fully frozen until the cutscene ends and the constraints are cleared.
         truckTr.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
-        // Saved so distance and height can be restored after the camera follows the walker.
+        // Saved so distance, height and pitch can be restored after the camera follows the walker.
         olddistance = carCameraGO.GetComponent<CarCameras>().distance;
         oldheight = carCameraGO.GetComponent<CarCameras>().height;
         pitchAngle = carCameraGO.GetComponent<CarCameras>().pitchAngle;
@@ -59,6 +59,7 @@ public class vincent : MonoBehaviour {
 
         carCameraGO.GetComponent<CarCameras>().distance = olddistance;
         carCameraGO.GetComponent<CarCameras>().height = oldheight;
+        carCameraGO.GetComponent<CarCameras>().pitchAngle = pitchAngle;
 
         // Points the camera back at the truck, replacing the walker target set earlier.
         carCameraGO.GetComponent<CarCamerasController>().ResetCamera(truckTr);

@@ -47,7 +47,7 @@ public class TruckTests
 		Assert.Contains("Animator.parameters = [[Forward, 0.5]]", camera[0]);
 		Assert.DoesNotContain("button: Gas", shows[0]);
 		Assert.Contains("button: Gas\nbutton: Brake\nbutton: Camera", shows[1]);
-		Assert.Contains("CarCameras.target = truck\n  CarCameras.distance = 8\n  CarCameras.height = 3", camera[1]);
+		Assert.Contains("CarCameras.target = truck\n  CarCameras.distance = 8\n  CarCameras.height = 3\n  CarCameras.pitchAngle = 10", camera[1]);
 		Assert.Contains("truck/driver (active)", camera[1]);
 		Assert.Contains("view = 3", camera[2]);
 		Assert.Contains("view = 1", camera[3]);
