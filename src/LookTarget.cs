@@ -17,11 +17,11 @@ public class LookTarget : MonoBehaviour {
             { 
                    // Picks the nearest object with any listed tag. It is kept until destroyed,
                    // when Unity's bool check fails and the search runs again.
+                   float dist = int.MaxValue;
                    for (int i = 0; i < TargetTag.Length; i++) {
                     if (GameObject.FindGameObjectsWithTag(TargetTag[i]).Length > 0)
                     {
                         GameObject[] arabalar = GameObject.FindGameObjectsWithTag(TargetTag[i]);
-                        float dist = int.MaxValue;
                         for (int j = 0; j < arabalar.Length; j++)
                         {
                             float hold = Vector3.Distance(arabalar[j].transform.position, transform.position);
