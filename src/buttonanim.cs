@@ -16,12 +16,12 @@ SoundController.CarSoundOnOff(true);
 
 GManager.instance.gameStart=false;
 
-Invoke("dd",1);
+Invoke("DeactivateWindow",1);
 
 
 }
 
-void dd(){
+void DeactivateWindow(){
 
 
 gameObject.SetActive(false);
