@@ -32,12 +32,12 @@ public class GameSoundController : MonoBehaviour
 
     public void PlayCarCrashSound()
     {
-        swithAudioSources(CarCrashSound);
+        SwitchAudioSources(CarCrashSound);
     }
 
     public void PlayClickSound()
     {
-        swithAudioSources(clickSound);
+        SwitchAudioSources(clickSound);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public class GameSoundController : MonoBehaviour
 
     public void PlayPowerPickUp()
     {
-        swithAudioSources(pickUpSound);
+        SwitchAudioSources(pickUpSound);
     }
     public void PlaySlider()
     {
@@ -69,7 +69,7 @@ public class GameSoundController : MonoBehaviour
     /// Falls back to the second source only while the first is busy, so audioSources needs at least
     /// two entries.
     /// </summary>
-    void swithAudioSources(AudioClip clip)
+    void SwitchAudioSources(AudioClip clip)
     {
         //Logic of changing the sources of the audio clips
 
