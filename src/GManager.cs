@@ -414,7 +414,7 @@ public class GManager : MonoBehaviour
         }
         // Cargo is released before the truck, in the same frame.
         CargoRigidbodyNone();
-        TruckRgidbodyNone();    
+        TruckRigidbodyNone();    
     }
     void TruckVelZero()
     {
@@ -446,7 +446,7 @@ public class GManager : MonoBehaviour
             
         }
     }
-    void TruckRgidbodyNone()
+    void TruckRigidbodyNone()
     {
         truck.rigidbody.WakeUp();
         kasa.rigidbody.WakeUp();
@@ -490,7 +490,7 @@ public class GManager : MonoBehaviour
 
             foreach (GameObject cargo in eskiCargo)
             {
-                Destroy(cargo.gameObject);
+                Destroy(cargo);
             }
         }
 
