@@ -20,10 +20,10 @@ public class GoogleNative : MonoBehaviour {
 	/// </summary>
 	void Awake() {
         //Catch cloud message registration success event       
-        SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_recived", new EventHandlerFunction(OnRegstred));
+        SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_service_registration_recived", OnRegistered);
 
         //Catch cloud message received event
-        SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_loaded", new EventHandlerFunction(OnMessageLoaded));
+        SA_Singleton<GoogleCloudMessageService>.instance.addEventListener("cloud_message_loaded", OnMessageLoaded);
 
         SA_Singleton<GoogleCloudMessageService>.instance.InitPushNotifications();
         SA_Singleton<GoogleCloudMessageService>.instance.RgisterDevice();
@@ -95,9 +95,9 @@ public class GoogleNative : MonoBehaviour {
         AN_PoupsProxy.showMessage("Message", "" + notificationid);
     }
            
-	void OnRegstred() {
+	void OnRegistered() {
         // Sends the registration ID with the app name and sender ID as form fields.
-        string response = Web.GetPost(registerUrl,
+        Web.GetPost(registerUrl,
                             new string[] { "regId" , SA_Singleton<GoogleCloudMessageService>.instance.registrationId,
                             "AppName", "SuperTruckDriver", "SenderId" , "YOUR_SENDER_ID"});
 
