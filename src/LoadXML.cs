@@ -43,9 +43,7 @@ public class LoadXML : MonoBehaviour {
 	/// </summary>
 	IEnumerator Start () {
         //Load the xml with url through WWW()
-        string url = listUrl;
-
-        WWW www = new WWW(url);
+        WWW www = new WWW(listUrl);
         yield return www;
 
         // Check if we downloaded it properly
@@ -108,7 +106,7 @@ public class LoadXML : MonoBehaviour {
         {
             whichGame = UnityEngine.Random.Range(0, RecomendedGames.Count);
         }
-        // Start the imgae downloader
+        // Start the image downloader
         StartCoroutine(LinkShow());
     }
 
