@@ -11,7 +11,7 @@ public class vincent : MonoBehaviour {
     public GameObject cameraButton;
     public GameObject gazFrenPanel;
     public float pitchAngelVin;
-    float olddistance, oldheight, pitchAngle;
+    float olddistance, oldheight, oldpitch;
     public Transform truckTr;
     public Transform kasa;
     public float distVin = 3f;
@@ -25,7 +25,7 @@ public class vincent : MonoBehaviour {
         // Saved so distance, height and pitch can be restored after the camera follows the walker.
         olddistance = carCameraGO.GetComponent<CarCameras>().distance;
         oldheight = carCameraGO.GetComponent<CarCameras>().height;
-        pitchAngle = carCameraGO.GetComponent<CarCameras>().pitchAngle;
+        oldpitch = carCameraGO.GetComponent<CarCameras>().pitchAngle;
 
         vincentGO.GetComponent<Animator>().SetFloat("Forward", 0);
 
@@ -59,7 +59,7 @@ public class vincent : MonoBehaviour {
 
         carCameraGO.GetComponent<CarCameras>().distance = olddistance;
         carCameraGO.GetComponent<CarCameras>().height = oldheight;
-        carCameraGO.GetComponent<CarCameras>().pitchAngle = pitchAngle;
+        carCameraGO.GetComponent<CarCameras>().pitchAngle = oldpitch;
 
         // Points the camera back at the truck, replacing the walker target set earlier.
         carCameraGO.GetComponent<CarCamerasController>().ResetCamera(truckTr);
