@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnionAssets.FLE;
 
 public class GoogleNative : MonoBehaviour { 
 
